@@ -87,6 +87,7 @@ public partial class RMScript : RandomMap
     //==============================
     public void TriggerEffect_ModifyUnit()
     {
+        RandomMap.AddTriggerEffect( "Modify Unit" );
     }
     //==============================
     public void TriggerEffect_ModifyProtounit(int playerID, 
@@ -132,7 +133,7 @@ public partial class RMScript : RandomMap
     //==============================
     public void TriggerEffect_PlayerDestroyAllUnits( int playerID )
     {
-        RandomMap.AddTriggerEffect( "Player Destroy All Buildings" );
+        RandomMap.AddTriggerEffect( "Player Destroy All Units" );
         RandomMap.SetTriggerEffectParamInt( "Player", playerID, false );
     }
     //==============================
@@ -392,6 +393,45 @@ public partial class RMScript : RandomMap
     }
 
 	
+    #endregion
+    #region Trigger conditions
+    //==============================
+    public void TriggerCondition_Timer( float time )
+    {
+        RandomMap.AddTriggerCondition( "Timer" );
+        RandomMap.SetTriggerConditionParamFloat( "Time", time, false );
+    }
+    //==============================
+    public void TriggerCondition_QuestVarCheck( string strQuestVar, string strOp, int val )
+    {
+        RandomMap.AddTriggerCondition( "Quest Var Check" );
+        RandomMap.SetTriggerConditionParam( "QVName", strQuestVar, false );
+        RandomMap.SetTriggerConditionParam( "Oper", strOp, false );
+        RandomMap.SetTriggerConditionParamInt( "Value", val, false );
+    }
+    //==============================
+    public void TriggerCondition_PlayerUnitCount( int playerID, string strUnit, string strOp, int count )
+    {
+        RandomMap.AddTriggerCondition( "Player Unit Count" );
+        RandomMap.SetTriggerConditionParamInt( "PlayerID", playerID, false );
+        RandomMap.SetTriggerConditionParam( "ProtoUnit", strUnit, false );
+        RandomMap.SetTriggerConditionParam( "Oper", strOp, false );
+        RandomMap.SetTriggerConditionParamInt( "Count", count, false );
+    }
+    //==============================
+    public void TriggerCondition_PlayerActive( int playerID )
+    {
+        RandomMap.AddTriggerCondition( "Player Active" );
+        RandomMap.SetTriggerConditionParamInt( "Player", playerID, false );
+    }
+    //==============================
+    public void TriggerCondition_DiplomacyChange( int player1ID, string strStatus, int player2ID )
+    {
+        RandomMap.AddTriggerCondition( "Diplomacy Change" );
+        RandomMap.SetTriggerConditionParamInt( "Player1", player1ID, false );
+        RandomMap.SetTriggerConditionParam( "Status", strStatus, false );
+        RandomMap.SetTriggerConditionParamInt( "Player2", player2ID, false );
+    }
     #endregion
     
 	
