@@ -156,26 +156,26 @@ public partial class RMScript : RandomMap
 		SetStatusText("", 0.3f);
 
 		// Main island.
-		Area a = new Area("south island");
-		a.SetSize( 0.18f, 0.18f );
-		a.SetBaseHeight(4.00f);
-		a.SetHeightBlend(3);		
-		a.SetMix(baseMix);
+		Area southIsland = new Area("south island");
+		southIsland.SetSize( 0.18f, 0.18f );
+		southIsland.SetBaseHeight(4.00f);
+		southIsland.SetHeightBlend(3);		
+		southIsland.SetMix(baseMix);
 
-		a.AddInfluenceSegment(0.0f, 0.15f, 0.15f, 0.0f);
+		southIsland.AddInfluenceSegment(0.0f, 0.15f, 0.15f, 0.0f);
 
-		a.SetLocation(0.11f, 0.11f);
-		a.SetMinBlobs(3);
-		a.SetMaxBlobs(5);
-		a.SetMinBlobDistance(5.0f);
-		a.SetMaxBlobDistance(15.0f);
-		a.SetCoherence(0.7f);
-		a.SetSmoothDistance(18);
-		a.AddToClass(classIsland);		
-		a.AddConstraint(placedIslandConstraint);
-		a.SetObeyWorldCircleConstraint(false);
+		southIsland.SetLocation(0.11f, 0.11f);
+		southIsland.SetMinBlobs(3);
+		southIsland.SetMaxBlobs(5);
+		southIsland.SetMinBlobDistance(5.0f);
+		southIsland.SetMaxBlobDistance(15.0f);
+		southIsland.SetCoherence(0.7f);
+		southIsland.SetSmoothDistance(18);
+		southIsland.AddToClass(classIsland);		
+		southIsland.AddConstraint(placedIslandConstraint);
+		southIsland.SetObeyWorldCircleConstraint(false);
 		
-		a.Build();
+		southIsland.Build();
 		
 		Area northIsland = new Area("north island");
 		northIsland.SetSize( 0.12f, 0.12f );
@@ -247,16 +247,16 @@ public partial class RMScript : RandomMap
 		
 		Constraint largeLandPiecesConstraint = new ClassDistanceConstraint("area v land", classIsland, 80.0f);
 		
-		Area questAreaAB = new Area("Player3");
-		questAreaAB.SetWarnFailure(false);
-		questAreaAB.SetQuest(true);
-		questAreaAB.SetCoherence(1.0f);		
-		questAreaAB.AddConstraint(avoidAll);
-		questAreaAB.AddConstraint(landConstraint);	
-		questAreaAB.AddToClass(questTargets);
-		questAreaAB.AddConstraint(largeLandPiecesConstraint);
-		questAreaAB.SetSize(AreaTilesToFraction(150), AreaTilesToFraction(150));
-		questAreaAB.Build();
+		Area questTargetArea = new Area("Player3");
+		questTargetArea.SetWarnFailure(false);
+		questTargetArea.SetQuest(true);
+		questTargetArea.SetCoherence(1.0f);		
+		questTargetArea.AddConstraint(avoidAll);
+		questTargetArea.AddConstraint(landConstraint);	
+		questTargetArea.AddToClass(questTargets);
+		questTargetArea.AddConstraint(largeLandPiecesConstraint);
+		questTargetArea.SetSize(AreaTilesToFraction(150), AreaTilesToFraction(150));
+		questTargetArea.Build();
 		
 		Area mapSpawnLimitArea = new Area("MAP_SPAWN_LIMITER");
 		mapSpawnLimitArea.SetSize(0.6f, 0.6f);
@@ -264,38 +264,38 @@ public partial class RMScript : RandomMap
 		mapSpawnLimitArea.SetLocation(0.5f, 0.5f);
 		mapSpawnLimitArea.Build();
 		
-		Area s4Area = mapSpawnLimitArea.CreateChildArea("Quest_Area_C");
-		s4Area.SetQuest(true);
-		s4Area.SetSize(AreaTilesToFraction(50), AreaTilesToFraction(200));
-		s4Area.SetCoherence(1.0f);		
-		s4Area.AddToClass(classIsland);
-		s4Area.AddToClass(classQuestArea);
-		s4Area.AddConstraint(placedIslandConstraintSmall);
-		s4Area.AddConstraint(placedQuestAreaConstraintFar);
-		s4Area.AddConstraint(farFromPlayer);
-		s4Area.Build();
+		Area quest3Area = mapSpawnLimitArea.CreateChildArea("Quest_Area_C");
+		quest3Area.SetQuest(true);
+		quest3Area.SetSize(AreaTilesToFraction(50), AreaTilesToFraction(200));
+		quest3Area.SetCoherence(1.0f);		
+		quest3Area.AddToClass(classIsland);
+		quest3Area.AddToClass(classQuestArea);
+		quest3Area.AddConstraint(placedIslandConstraintSmall);
+		quest3Area.AddConstraint(placedQuestAreaConstraintFar);
+		quest3Area.AddConstraint(farFromPlayer);
+		quest3Area.Build();
 		
-		Area s1Area = mapSpawnLimitArea.CreateChildArea("Quest_Area_D");
-		s1Area.SetQuest(true);
-		s1Area.SetSize(AreaTilesToFraction(50), AreaTilesToFraction(200));
-		s1Area.SetCoherence(1.0f);	
-		s1Area.AddToClass(classIsland);
-		s1Area.AddToClass(classQuestArea);
-		s1Area.AddConstraint(placedIslandConstraintSmall);
-		s1Area.AddConstraint(placedQuestAreaConstraintFar);
-		s1Area.AddConstraint(farFromPlayer);
-		s1Area.Build();
+		Area quest4Area = mapSpawnLimitArea.CreateChildArea("Quest_Area_D");
+		quest4Area.SetQuest(true);
+		quest4Area.SetSize(AreaTilesToFraction(50), AreaTilesToFraction(200));
+		quest4Area.SetCoherence(1.0f);	
+		quest4Area.AddToClass(classIsland);
+		quest4Area.AddToClass(classQuestArea);
+		quest4Area.AddConstraint(placedIslandConstraintSmall);
+		quest4Area.AddConstraint(placedQuestAreaConstraintFar);
+		quest4Area.AddConstraint(farFromPlayer);
+		quest4Area.Build();
 		
-		Area s2Area = mapSpawnLimitArea.CreateChildArea("Quest_Area_E");
-		s2Area.SetQuest(true);
-		s2Area.SetSize(AreaTilesToFraction(50), AreaTilesToFraction(200));
-		s2Area.SetCoherence(1.0f);	
-		s2Area.AddToClass(classIsland);
-		s2Area.AddToClass(classQuestArea);
-		s2Area.AddConstraint(placedIslandConstraintSmall);
-		s2Area.AddConstraint(placedQuestAreaConstraintFar);
-		s2Area.AddConstraint(farFromPlayer);
-		s2Area.Build();
+		Area quest5Area = mapSpawnLimitArea.CreateChildArea("Quest_Area_E");
+		quest5Area.SetQuest(true);
+		quest5Area.SetSize(AreaTilesToFraction(50), AreaTilesToFraction(200));
+		quest5Area.SetCoherence(1.0f);	
+		quest5Area.AddToClass(classIsland);
+		quest5Area.AddToClass(classQuestArea);
+		quest5Area.AddConstraint(placedIslandConstraintSmall);
+		quest5Area.AddConstraint(placedQuestAreaConstraintFar);
+		quest5Area.AddConstraint(farFromPlayer);
+		quest5Area.Build();
 
 		AddQuestTargetConstraint("Quest_Area_A", avoidWater);
 		AddQuestTargetConstraint("Quest_Area_B", avoidWater);
@@ -546,27 +546,27 @@ public partial class RMScript : RandomMap
 	{
 		// Spawn a patrol immediately
 		float delayTimer = 10.0f;
-		int playerCount = 4;
+		int armyPlayerID = 4;
 
 		// Create the attacking AI player
-		int armyId = RandomMap.CreateArmy(playerCount, "PIRATE_FLEET");
+		int armyId = RandomMap.CreateArmy(armyPlayerID, "PIRATE_FLEET");
 
 		// find each external objective object and add it individually, because there are three special units, and some other random units
 		foreach (KeyValuePair<string, ObjectDef> kvp in objSet.ObjectList)
 		{		
 			if (kvp.Key == "SecondaryObjective_Catapult")
 			{
-				RandomMap.AddUnitsToArmy(playerCount, armyId, kvp.Value.mID);
+				RandomMap.AddUnitsToArmy(armyPlayerID, armyId, kvp.Value.mID);
 				RandomMap.Info("Added Catapult to army");
 			}
 			if (kvp.Key == "SecondaryObjective_Trireme")
 			{
-				RandomMap.AddUnitsToArmy(playerCount, armyId, kvp.Value.mID);
+				RandomMap.AddUnitsToArmy(armyPlayerID, armyId, kvp.Value.mID);
 				RandomMap.Info("Added Trireme to army");
 			}
 			if (kvp.Key == "SecondaryObjective_Fireship")
 			{
-				RandomMap.AddUnitsToArmy(playerCount, armyId, kvp.Value.mID);
+				RandomMap.AddUnitsToArmy(armyPlayerID, armyId, kvp.Value.mID);
 				RandomMap.Info("Added Fireship to army");
 			}
 		}
@@ -587,13 +587,13 @@ public partial class RMScript : RandomMap
 		TriggerEffect_FireEvent(patrolPosTopRight);
 
 		RandomMap.SwitchToTrigger(patrolPosTopRight);
-		TriggerEffect_ArmyMove(playerCount, armyId, patrolPosTopRightStr, "true", patrolPosSwitchPoint);
+		TriggerEffect_ArmyMove(armyPlayerID, armyId, patrolPosTopRightStr, "true", patrolPosSwitchPoint);
 
 		RandomMap.SwitchToTrigger(patrolPosSwitchPoint);
-		TriggerEffect_ArmyMove(playerCount, armyId, patrolPosSwitchPointStr, "true", patrolPosBottomLeft);
+		TriggerEffect_ArmyMove(armyPlayerID, armyId, patrolPosSwitchPointStr, "true", patrolPosBottomLeft);
 
 		RandomMap.SwitchToTrigger(patrolPosBottomLeft);
-		TriggerEffect_ArmyMove(playerCount, armyId, patrolPosBottomLeftStr, "true", patrolPosTopRight);
+		TriggerEffect_ArmyMove(armyPlayerID, armyId, patrolPosBottomLeftStr, "true", patrolPosTopRight);
 	}
 
 	private void CustomEnemiesDefeated()
