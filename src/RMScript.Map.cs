@@ -307,7 +307,7 @@ public partial class RMScript : RandomMap
 
 		// Make some islands
 		SetStatusText("", 0.5f);
-		int numIslands = RandInt(0+4, 3+4);
+		int numIslands = RandInt(4, 7);
 
 		for(int i=0; i<numIslands; ++i)
 		{
@@ -418,7 +418,7 @@ public partial class RMScript : RandomMap
 		SetStatusText("", 0.7f);
 
 		// Gold mines
-		int playerGold = (5*cNumberNonGaiaPlayers);
+		int playerGold = 5*cNumberNonGaiaPlayers;
 		ObjectDef playerGoldMineDef = new ObjectDef("GoldMine");
 		playerGoldMineDef.AddItem("MineGold", 1, 0.0f);
 		playerGoldMineDef.SetMinDistance(0.0f);
@@ -431,7 +431,7 @@ public partial class RMScript : RandomMap
 		playerGoldMineDef.PlaceAtLoc(0, 0.5f, 0.5f, playerGold);
 
 		// Stone mines
-		int playerStone = (5*cNumberNonGaiaPlayers);
+		int playerStone = 5*cNumberNonGaiaPlayers;
 		ObjectDef playerStoneMineDef = new ObjectDef("StoneMine");
 		playerStoneMineDef.AddItem("MineStone", 1, 0.0f);
 		playerStoneMineDef.SetMinDistance(0.0f);
@@ -451,7 +451,7 @@ public partial class RMScript : RandomMap
 		int deerHerdSize = RandInt(4, 6);	
 		for (int i= 1; i < (5*cNumberPlayers); i++)
 		{
-			RMScript.GenericHuntingArea area= new RMScript.GenericHuntingArea(region, huntableType, deerHerdSize);
+			GenericHuntingArea area= new GenericHuntingArea(region, huntableType, deerHerdSize);
 			area.MainArea.AddConstraint(farFromQuestTarget);
 			area.MainArea.AddConstraint(avoidWater);
 			area.MainArea.AddConstraint(minimum_distance_from_deer_type); 
@@ -465,9 +465,8 @@ public partial class RMScript : RandomMap
 		SetStatusText("", 0.83f);
 
 		// Predators
-		int numPredators=-1;
 		ObjectDef predatorHerd=new ObjectDef("predator");
-		numPredators=RandInt(1,suggestedPredatorNum);
+		int numPredators=RandInt(1,suggestedPredatorNum);
 		predatorHerd.AddItem(predatorType, numPredators, 4.0f);
 		predatorHerd.SetMinDistance(0);	
 		predatorHerd.SetMaxDistance(XFractionToMeters(0.5f));
@@ -489,10 +488,8 @@ public partial class RMScript : RandomMap
 		SetStatusText("", 0.86f);
 
 		// Dangerous
-		int numDangerous=-1;
 		ObjectDef dangerousHerd=new ObjectDef("dangerous");
-		numDangerous = suggestedDangerousTypeNum;
-		dangerousHerd.AddItem(dangerousType, numDangerous, 4.0f);
+		dangerousHerd.AddItem(dangerousType, suggestedDangerousTypeNum, 4.0f);
 		dangerousHerd.SetMinDistance(0);	
 		dangerousHerd.SetMaxDistance(XFractionToMeters(0.5f));
 	
